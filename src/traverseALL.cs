@@ -1,0 +1,96 @@
+using UnityEngine;
+using CoverShooter;
+
+public class traverseALL : MonoBehaviour
+{
+
+    public types_ whatDoYouWantToDo;
+
+    public enum types_
+    {
+        def,            // default
+
+        setColliders,
+        testTraverser,
+    }
+
+    private void Awake()
+    {
+        if (whatDoYouWantToDo == types_.def)
+        {
+
+            Collider[] allColldiers = gameObject.transform.GetComponentsInChildren<Collider>();
+            for (int a = 0; a < allColldiers.Length; a++)
+            {
+                // Every collider, including one on this object itself, becomes a trigger hit zone.
+                // A physics body no longer drives it.
+                allColldiers[a].isTrigger = true;
+                // A Joint depends on its Rigidbody, so the joint is removed first. Only one joint
+                // per object is removed.
+                if (allColldiers[a].gameObject.GetComponent<Joint>())
+                {
+                    Destroy(allColldiers[a].gameObject.GetComponent<Joint>());
+                }
+                if (allColldiers[a].gameObject.GetComponent<Rigidbody>())
+                {
+                    Destroy(allColldiers[a].gameObject.GetComponent<Rigidbody>());
+                }
+                // One BodyPartHealth is added per collider, so an object with two colliders gets
+                // two.
+                allColldiers[a].gameObject.AddComponent<BodyPartHealth>();
+            }
+        }
+    }
+    void Start()
+    {
+
+        if (whatDoYouWantToDo == types_.testTraverser)
+        {
+            funcTraverse(transform);
+        }
+        else if (whatDoYouWantToDo == types_.setColliders)
+        {
+            int uu = 0;
+            MeshRenderer[] allMe = gameObject.transform.GetComponentsInChildren<MeshRenderer>();
+            for (int a = 0; a < allMe.Length; a++)
+            {
+
+                // Only renderers with no collider get a MeshCollider. uu counts these attempts.
+                if (!allMe[a].gameObject.GetComponent<Collider>())
+                {
+                    uu++;
+                    try
+                    {
+                        allMe[a].gameObject.AddComponent<MeshCollider>();
+                    }
+                    catch
+                    {
+                        // If no child is named ziddi, Find returns null and the object moves to
+                        // the scene root.
+                        allMe[a].transform.parent = gameObject.transform.Find("ziddi");
+                    }
+                }
+            }
+            print(uu);
+        }
+    }
+
+    void funcTraverse(Transform tr)
+    {
+        int aa = 0;
+        foreach (Transform as1 in tr.transform)
+        {
+            aa++;
+        }
+        print(aa);
+
+        // Counts the whole hierarchy of this object, not tr. The Transform count includes the root
+        // itself.
+        MeshRenderer[] allMesh = gameObject.transform.GetComponentsInChildren<MeshRenderer>();
+        print(allMesh.Length);
+        Transform[] allT = gameObject.transform.GetComponentsInChildren<Transform>();
+        print(allT.Length);
+    }
+
+
+}
