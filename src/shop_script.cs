@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Advertisements;
 
 
 public class shop_script : MonoBehaviour
@@ -192,6 +193,7 @@ public class shop_script : MonoBehaviour
 
     public void watchVideo()
     {
+        Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result => { if (result == ShowResult.Finished) giveReward(); } });
     }
 
     // alright, give reward here!
