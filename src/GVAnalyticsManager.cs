@@ -25,7 +25,7 @@ public class GVAnalyticsManager : MonoBehaviour {
 		}
 
 		//FlurrySettings
-		IAnalytics analytics = (MonoSingleton<Flurry>.Instance as IAnalytics);
+		IAnalytics analytics = MonoSingleton<Flurry>.Instance;
 		analytics.SetLogLevel (Analytics.LogLevel.All);
 		//have to include iOS and Android API Keys
 		analytics.StartSession (FlurryiOSApiKey, FlurryAndroidApiKey);
@@ -54,7 +54,7 @@ public class GVAnalyticsManager : MonoBehaviour {
 
 	//logs a new event to the analytics manager
 	public void LogEvent(string EventName) {
-		IAnalytics analytics = (MonoSingleton<Flurry>.Instance as IAnalytics);
+		IAnalytics analytics = MonoSingleton<Flurry>.Instance;
 		analytics.LogEvent(EventName);
 	}
 }
