@@ -50,46 +50,46 @@ public class traverseALL : MonoBehaviour
         }
         else if (whatDoYouWantToDo == types_.setColliders)
         {
-            int uu = 0;
-            MeshRenderer[] allMe = gameObject.transform.GetComponentsInChildren<MeshRenderer>();
-            for (int a = 0; a < allMe.Length; a++)
+            int withoutCollider = 0;
+            MeshRenderer[] allRenderers = gameObject.transform.GetComponentsInChildren<MeshRenderer>();
+            for (int a = 0; a < allRenderers.Length; a++)
             {
 
-                // Only renderers with no collider get a MeshCollider. uu counts these attempts.
-                if (!allMe[a].gameObject.GetComponent<Collider>())
+                // Only renderers with no collider get a MeshCollider. withoutCollider counts them.
+                if (!allRenderers[a].gameObject.GetComponent<Collider>())
                 {
-                    uu++;
+                    withoutCollider++;
                     try
                     {
-                        allMe[a].gameObject.AddComponent<MeshCollider>();
+                        allRenderers[a].gameObject.AddComponent<MeshCollider>();
                     }
                     catch
                     {
                         // If no child is named ziddi, Find returns null and the object moves to
                         // the scene root.
-                        allMe[a].transform.parent = gameObject.transform.Find("ziddi");
+                        allRenderers[a].transform.parent = gameObject.transform.Find("ziddi");
                     }
                 }
             }
-            print(uu);
+            print(withoutCollider);
         }
     }
 
     void funcTraverse(Transform tr)
     {
-        int aa = 0;
-        foreach (Transform as1 in tr.transform)
+        int children = 0;
+        foreach (Transform child in tr.transform)
         {
-            aa++;
+            children++;
         }
-        print(aa);
+        print(children);
 
         // Counts the whole hierarchy of this object, not tr. The Transform count includes the root
         // itself.
         MeshRenderer[] allMesh = gameObject.transform.GetComponentsInChildren<MeshRenderer>();
         print(allMesh.Length);
-        Transform[] allT = gameObject.transform.GetComponentsInChildren<Transform>();
-        print(allT.Length);
+        Transform[] allTransforms = gameObject.transform.GetComponentsInChildren<Transform>();
+        print(allTransforms.Length);
     }
 
 
