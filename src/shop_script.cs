@@ -85,7 +85,7 @@ public class shop_script : MonoBehaviour
         {
             currentItem = listWeapons.Length - 1;
         }
-        visi(currentItem);
+        showWeapon(currentItem);
     }
 
     public void right()
@@ -95,11 +95,11 @@ public class shop_script : MonoBehaviour
         {
             currentItem = 0;
         }
-        visi(currentItem);
+        showWeapon(currentItem);
     }
 
     // make the current weapon visible grom the currentlist
-    private void visi(int x)
+    private void showWeapon(int x)
     {
         for (int a = 0; a < listWeapons.Length; a++)
         {
@@ -135,7 +135,7 @@ public class shop_script : MonoBehaviour
     void Start()
     {
         refreshCash();
-        visi(currentItem);
+        showWeapon(currentItem);
         changeWInfo(weaponInfo[0]);
     }
 
@@ -164,7 +164,7 @@ public class shop_script : MonoBehaviour
             // he/she bought it
             buyPanel.SetActive(false);
             // refresh 
-            visi(currentItem);
+            showWeapon(currentItem);
             refreshCash();
 
         }
