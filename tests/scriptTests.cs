@@ -6,10 +6,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// One test a job of shared/JOBS.md, on the scene that example/ builds. The engine's state is static, so each test starts from none.
-public class jobTests
+// The scripts tested on the scene that example/ builds. The engine's state is static, so each test starts from none.
+public class scriptTests
 {
-	public jobTests()
+	public scriptTests()
 	{
 		if (GVAnalyticsManager.instance)
 		{
